@@ -213,7 +213,7 @@ public class EnemyController : MonoBehaviour
             canEatExtraLarge = true;
             var main = m_System.main;
             main.startSizeMultiplier = 20f;
-            GameManager.instance.ScoreAdded();
         }
+        GameManager.instance.ScoreAdded();
     }
 }

@@ -77,6 +77,14 @@ public class GameManager : MonoBehaviour
 
     void AssignName()
     {
+        player.nameText.text = inputField.text;
+        enemy1.nameText.text = enemyNames[0];
+        enemy2.nameText.text = enemyNames[1];
+        enemy3.nameText.text = enemyNames[2];
+        enemy4.nameText.text = enemyNames[3];
+        enemy5.nameText.text = enemyNames[4];
+        enemy6.nameText.text = enemyNames[5];
+        enemy7.nameText.text = enemyNames[6];
     }
 
     public void ChangePlayerName()
@@ -111,6 +119,7 @@ public class GameManager : MonoBehaviour
         mainPanel.SetActive(false);
         isGameStarted = true;
         noOfPlayer = 8;
+        AssignName();
         Monotization.LoadAds();
         Invoke("Sort", 0.2f);
         StartCoroutine(TimerCoroutine(60));

@@ -21,6 +21,7 @@ public class N_ChartBoost : IAds
 
     public void ini()
     {
+        ChartboostSDK.Chartboost.didCacheInterstitial += location => hasAd = true;
     }
 
     /// <summary>

@@ -1,0 +1,9 @@
+public enum NetworkType
+{
+    UnityAd,
+    AppLovin,
+    Ironsorce,
+    ChartBoost,
+    StartaApp,
+    Orgy
+}
