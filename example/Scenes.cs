@@ -96,7 +96,6 @@ public static class Scenes
         gm.namesList = new string[8];
         gm.enemyNames = new[] { "Alex", "Bo", "Cleo", "Dan", "Eve", "Finn", "Gus" };
         gm.playerMaterial = new Material();
-        gm.humanSpawns = new carSpawn[0];
 
         var p = Hole("Player", 0f, 0f).AddComponent<PlayerController>();
         p.gameObject.AddComponent<Renderer>().material = gm.playerMaterial;

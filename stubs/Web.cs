@@ -28,7 +28,6 @@ namespace UnityEngine
             return true;
         }
 
-        public bool isDone => task.IsCompleted;
         public byte[] bytes => task.IsCompletedSuccessfully ? task.Result : new byte[0];
         public string text => Encoding.UTF8.GetString(bytes);
         public string error => task.Exception?.InnerException?.Message;
