@@ -188,8 +188,9 @@ public static class Scenes
 
         var hole = Make("Hole", null, 0f, 0f, 0f);
         Body(hole, 2f, true);
-        hole.AddComponent<onTrigger>().g = Make("Body", null, 0f, -1f, 0f).AddComponent<Rigidbody>();
-        hole.GetComponent<onTrigger>().g.useGravity = false;
+        var body = Make("Body", null, 0f, -1f, 0f).AddComponent<Rigidbody>();
+        body.useGravity = false;
+        hole.AddComponent<onTrigger>().g = body;
         foreach (var (name, x, z) in new[] { ("Box1", 5f, 0f), ("Box2", 0f, 6f), ("Box3", -7f, 0f) })
             Body(Make(name, null, x, 0f, z, "aboveGround"), 0.5f);
         Body(Make("Taxi", null, 0f, 0f, -8f, "cars"), 0.5f);

@@ -10,7 +10,14 @@ namespace UnityEngine
     {
         public float radius = 0.5f;
         public bool isTrigger;
-        internal float size => radius * new[] { transform.lossyScale.x, transform.lossyScale.y, transform.lossyScale.z }.Max();
+        internal float size
+        {
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                return radius * MathF.Max(s.x, MathF.Max(s.y, s.z));
+            }
+        }
     }
 
     public class Rigidbody : Component
