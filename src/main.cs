@@ -29,15 +29,17 @@ public class main : MonoBehaviour {
 	public Image fillArea;
 	public float fill;
 	public static bool startPlay = false;
+	static bool retry;
 	
 	// Use this for initialization
 	void Start () {
 		blackHoleGameplay.eaten = 0;
 		isPaused = false;
 		once = false;
-		// When the main panel is already hidden, play starts at once without waiting for the
-		// button.
-		if (!mainPanel.active) {
+		// When the main panel is already hidden, or the scene was reloaded by retry, play starts
+		// at once without waiting for the button.
+		if (!mainPanel.active || retry) {
+			retry = false;
 			Debug.Log("playing");
 			play ("play");
 		} else
@@ -90,7 +92,8 @@ public class main : MonoBehaviour {
 			   	break;
 			   case "retry":
 			   	// LoadScene completes on a later frame, so again.play runs on the object that
-			   	// exists before the reload.
+			   	// exists before the reload; retry makes the reloaded scene's Start play.
+			   	retry = true;
 			   	SceneManager.LoadScene("mainGamePlay",LoadSceneMode.Single);
 					
 					again.play("play");

@@ -56,6 +56,8 @@ public class LevelTests
         Assert.True(!Shown("MainPanel") && Shown("PausePanel") && Shown("Controller") && main.isPaused);
         Do("click Main play cancel");
         Assert.True(Shown("PauseButton") && !Shown("PausePanel") && !main.isPaused && main.startPlay);
+        Do("click Main play retry", "wait 0.1");
+        Assert.True(!Shown("MainPanel") && Shown("PauseButton") && main.startPlay);
         Do("click Main play menu", "wait 0.1");
         Assert.True(Get("Check4").activeSelf && !Get("Check1").activeSelf);
     }
