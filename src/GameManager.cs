@@ -66,8 +66,7 @@ public class GameManager : MonoBehaviour
         isGameOver = false;
         isGameStarted = false;
         mainCamera = Camera.main;
-        string s = PlayerPrefs.GetString("PlayerName", "Guest123");
-        inputField.text = s;
+        inputField.text = PlayerPrefs.GetString("PlayerName", "Guest123");
         if (PlayerPrefs.GetInt("PlayAgain", 0) == 1)
         {
             PlayerPrefs.SetInt("PlayAgain", 0);
@@ -235,17 +234,17 @@ public class GameManager : MonoBehaviour
         namesList[7] = enemy7.nameText.text;
         for (int i = 0; i < scoreList.Length - 1; i++)
         {
-            int minIdx = i;
+            int maxIdx = i;
             for (int j = i + 1; j < scoreList.Length; j++)
             {
-                if (scoreList[j] > scoreList[minIdx])
-                    minIdx = j;
+                if (scoreList[j] > scoreList[maxIdx])
+                    maxIdx = j;
             }
-            int temp = scoreList[minIdx];
-            scoreList[minIdx] = scoreList[i];
+            int temp = scoreList[maxIdx];
+            scoreList[maxIdx] = scoreList[i];
             scoreList[i] = temp;
-            string temp1 = namesList[minIdx];
-            namesList[minIdx] = namesList[i];
+            string temp1 = namesList[maxIdx];
+            namesList[maxIdx] = namesList[i];
             namesList[i] = temp1;
         }
         for (int i = 0; i < scoreText.Length; i++)
