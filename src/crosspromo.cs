@@ -20,11 +20,10 @@ public class crosspromo : MonoBehaviour {
 	/// </summary>
 	public void LogEvent(string name)
 	{
-		string type = name;
 		AndroidJavaClass jcunity = new AndroidJavaClass("network.cusomeads.com.customads.AndrodiUnityBrigde");
 		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		jcunity.CallStatic("LogEvent",activity,type);
+		jcunity.CallStatic("LogEvent",activity,name);
 	}
 	
 }
